@@ -332,15 +332,15 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
                     {
                         pattern = FlowRegimeEnum.SEGREGATED;
                     }
-                    else if (volumeFractionL >= 0.01 && L2 <= Fr && Fr <= L4)
+                    else if (volumeFractionL >= 0.01 && L2 <= Fr && Fr <= L3)
                     {
                         pattern = FlowRegimeEnum.TRANSITION;
                     }
-                    else if ( 0.01 <= volumeFractionL && volumeFractionL < 0.4 && L4 < Fr && Fr <= L1 || volumeFractionL >= 0.4 && L4 < Fr && Fr <= L3 )
+                    else if ( 0.01 <= volumeFractionL && volumeFractionL < 0.4 && L3 < Fr && Fr <= L1 || volumeFractionL >= 0.4 && L3 < Fr && Fr <= L4 )
                     {
                         pattern = FlowRegimeEnum.INTERMITTENT;
                     }
-                    else if (volumeFractionL < 0.4 && Fr >= L1 || volumeFractionL >= 0.4 && Fr > L3 )
+                    else if (volumeFractionL < 0.4 && Fr >= L1 || volumeFractionL >= 0.4 && Fr > L4 )
                     {
                         pattern = FlowRegimeEnum.DISPERSEDBUBBLE;
                     }
@@ -805,7 +805,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             double k=1.0;
             if (voe <= 18)
             {
-                k = 2.5;
+                k = 25;
             }
             else if (voe > 18 && voe < 250)
             {
@@ -817,8 +817,8 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             }
 
             // bubble velocity
-            bubbleVelocity = 0.345 * ( 1 - Math.Exp(-0.029 * voe)) * ( 1 - Math.Exp((3.37 - bo) / k)) * 9.80665
-                             * diameter * (liquidDensity - gasDensity) / liquidDensity;
+            bubbleVelocity = 0.345 * ( 1 - Math.Exp(-0.029 * voe)) * ( 1 - Math.Exp((3.37 - bo) / k)) * Math.Sqrt(9.80665
+                             * diameter * (liquidDensity - gasDensity) / liquidDensity);
 
             return bubbleVelocity;
 

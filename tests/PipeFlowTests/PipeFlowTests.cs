@@ -98,6 +98,27 @@ namespace BelneLia.Hydraulics.PipeFlowTests
         }
 
         [Fact]
+        public void FlowRegimeOfBeggsAndBrillTransitionAndIntermittent()
+        {
+            // 0.05 m, 1 % air: lambdaL = 0.19230, L1 = 316 lambdaL^0.302 = 192.06, L2 = 0.054114, L3 = 0.1 lambdaL^-1.452 = 1.0957;
+            // 0.2 kg/s: vm = 0.52546, Fr = 0.56310 in [L2, L3]; 1 kg/s: vm = 2.6273, Fr = 14.077 in (L3, L1]
+            double volumeFractionL, Fr, vm;
+            Assert.Equal(FlowRegimeEnum.TRANSITION, PipeFlow.FlowRegimeOfBeggsAndBrill(AirWater(0.2, 0.01), 0.05, out volumeFractionL, out Fr, out vm));
+            Assert.Equal(FlowRegimeEnum.INTERMITTENT, PipeFlow.FlowRegimeOfBeggsAndBrill(AirWater(1.0, 0.01), 0.05, out volumeFractionL, out Fr, out vm));
+        }
+
+        [Fact]
+        public void VoidFractionOfBeggsAndBrillTransitionAndIntermittent()
+        {
+            // the transition stream above, horizontal: A = (L3 - Fr) / (L3 - L2) = 0.51132;
+            // segregated HL = 0.98 lambdaL^0.4846 / Fr^0.0868 = 0.46333, intermittent HL = 0.845 lambdaL^0.5351 / Fr^0.0173 = 0.35320;
+            // void = 1 - (A 0.46333 + (1 - A) 0.35320)
+            Near(0.5904889458, PipeFlow.VoidFractionOfBeggsAndBrill(AirWater(0.2, 0.01), 0.05, 0.0));
+            // the intermittent stream above, horizontal: void = 1 - 0.845 lambdaL^0.5351 / Fr^0.0173
+            Near(0.6659289468, PipeFlow.VoidFractionOfBeggsAndBrill(AirWater(1.0, 0.01), 0.05, 0.0));
+        }
+
+        [Fact]
         public void VoidFractionOfBeggsAndBrillSegregatedUphill()
         {
             // the stream above at 10 degrees: HL0 = 0.98 lambdaL^0.4846 / Fr^0.0868 = 0.42215;
@@ -147,6 +168,20 @@ namespace BelneLia.Hydraulics.PipeFlowTests
             Near(2.122065908, vsg);
             Near(0.5052132863, vsl);
             Near(2.627279194, vm);
+        }
+
+        [Fact]
+        public void GetWallisBubbleVelocity()
+        {
+            // air-water, 0.05 m: Nf = (g 998 995.6 0.05^3)^0.5 / 1e-3 = 34900 >= 250, k = 10; Eo = g 0.05^2 995.6 / 0.072 = 339;
+            // 0.345 (1 - e^(-0.029 Nf)) (1 - e^((3.37 - Eo) / k)) (g 0.05 995.6 / 998)^0.5
+            Near(0.2412912695, PipeFlow.GetWallisBubbleVelocity(AirWater(1.0, 0.01), 0.05));
+            // air (1.2 kg/m3) in a liquid of 1260 kg/m3, 1 Pa.s, 0.063 N/m, 0.01 m: Nf = (g 1260 1258.8 0.01^3)^0.5 / 1 = 3.9439 <= 18, k = 25;
+            // Eo = g 0.01^2 1258.8 / 0.063 = 19.595; 0.345 (1 - e^(-0.029 Nf)) (1 - e^((3.37 - Eo) / 25)) (g 0.01 1258.8 / 1260)^0.5
+            FlowStream viscous = new FlowStream(0.01,
+                new Phase(PhaseType.GAS, 0.01, 1.2, 1.8e-5, 0.0, 1.0e5),
+                new Phase(PhaseType.LIQUID, 0.99, 1260.0, 1.0, 0.063, 1.0e5));
+            Near(0.005571854015, PipeFlow.GetWallisBubbleVelocity(viscous, 0.01));
         }
     }
 }
