@@ -8,6 +8,9 @@ namespace BelneLia.Hydraulics.PipeFlowExample
     /// </summary>
     public class Phase : IPhase
     {
+        /// <summary>
+        /// A phase of the given type and properties
+        /// </summary>
         public Phase(PhaseType phaseType, double massFraction, double density, double viscosity, double surfaceTension, double pressure)
         {
             PhaseType = phaseType;
@@ -33,6 +36,9 @@ namespace BelneLia.Hydraulics.PipeFlowExample
     {
         private readonly IPhase[] phases;
 
+        /// <summary>
+        /// A stream of the given mass flowrate over the given phases, phase 1 first
+        /// </summary>
         public FlowStream(double massFlowrate, params IPhase[] phases)
         {
             MassFlowrate = new RealValue { Value = massFlowrate };

@@ -20,7 +20,7 @@ namespace BelneLia.Hydraulics.PipeFlowExample
                 new Phase(PhaseType.LIQUID, 0.99, 998.0, 1.0e-3, 0.072, 2.0e5));
 
             FlowRegimeEnum regime = PipeFlow.FlowRegimeOfBeggsAndBrill(stream, diameter, out volumeFractionL, out Fr, out vm);
-            double Re = SinglePhaseFlow.ReynoldsNumber(HTFSUtility.CalculateMassFlux(1.0, HTFSUtility.FlowArea(diameter)), diameter, 1.0e-3);
+            double Re = SinglePhaseFlow.ReynoldsNumber(HTFSUtility.CalculateMassFlux(stream.MassFlowrate.Value, HTFSUtility.FlowArea(diameter)), diameter, stream.CombinedLiquidPhase.Viscosity.Value);
 
             Console.WriteLine("Beggs and Brill flow regime: {0}", regime);
             Console.WriteLine("Beggs and Brill void fraction: {0}", PipeFlow.VoidFractionOfBeggsAndBrill(stream, diameter, angle));
