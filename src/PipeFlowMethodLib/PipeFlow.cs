@@ -104,7 +104,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             {
                 if (stream.NumberOfPhases == 1)
                 {
-                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.VAPOR)
+                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.LIQUID)
                     {
                         return 0.0;
                     }
@@ -136,7 +136,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             {
                 if (stream.NumberOfPhases == 1)
                 {
-                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.VAPOR)
+                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.LIQUID)
                     {
                         return 0.0;
                     }
@@ -305,7 +305,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             {
                 if (stream.NumberOfPhases < 2)
                 {
-                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.GAS)
+                    if (stream.GetPhaseByID(1).PhaseType != PhaseType.LIQUID)
                     {
                         pattern = FlowRegimeEnum.SINGLE_PHASE_GAS;
                     }
@@ -507,7 +507,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
 
                 if (stream.NumberOfPhases < 2)
                 {
-                    if (stream.GetPhaseByID(1).PhaseType == PhaseType.GAS)
+                    if (stream.GetPhaseByID(1).PhaseType != PhaseType.LIQUID)
                     {
                         holding = 1.0;
                     }

@@ -23,6 +23,11 @@ namespace BelneLia.Hydraulics.PipeFlowTests
             return new FlowStream(w, new Phase(PhaseType.LIQUID, 1.0, 998.0, 1.0e-3, 0.072, 2.0e5));
         }
 
+        private static FlowStream Steam(double w)
+        {
+            return new FlowStream(w, new Phase(PhaseType.VAPOR, 1.0, 1.1, 1.2e-5, 0.0, 2.0e5));
+        }
+
         private static void Near(double expected, double actual)
         {
             Assert.Equal(expected, actual, Math.Abs(expected) * 1e-8);
@@ -74,6 +79,9 @@ namespace BelneLia.Hydraulics.PipeFlowTests
         {
             // 1 / (1 + (0.99 / 0.01) * 2.4 / 998)
             Near(0.8077047588, PipeFlow.VoidFactionOfHomogeneousFlow(AirWater(1.0, 0.01)));
+            // a liquid alone holds no vapour, a vapour alone fills the pipe
+            Assert.Equal(0.0, PipeFlow.VoidFactionOfHomogeneousFlow(Water(1.0)));
+            Assert.Equal(1.0, PipeFlow.VoidFactionOfHomogeneousFlow(Steam(1.0)));
         }
 
         [Fact]
@@ -83,6 +91,8 @@ namespace BelneLia.Hydraulics.PipeFlowTests
             // Y = (2.4/998) (1e-3/1.8e-5)^0.2 = 0.0053706; C = 28 - 0.3 G^0.5 exp(-(log10 Y + 2.5)^2 / (2.4 - G 1e-4)) = 21.381;
             // 1 - (1 + C/X + 1/X^2)^-0.5
             Near(0.5816413471, PipeFlow.VoidFactionOfHTFS(AirWater(1.0, 0.01), 0.05, 0.0));
+            Assert.Equal(0.0, PipeFlow.VoidFactionOfHTFS(Water(1.0), 0.05, 0.0));
+            Assert.Equal(1.0, PipeFlow.VoidFactionOfHTFS(Steam(1.0), 0.05, 0.0));
         }
 
         [Fact]
@@ -95,6 +105,7 @@ namespace BelneLia.Hydraulics.PipeFlowTests
             Near(0.1054141269, volumeFractionL);
             Near(0.05737900191, Fr);
             Near(0.2372120969, vm);
+            Assert.Equal(FlowRegimeEnum.SINGLE_PHASE_GAS, PipeFlow.FlowRegimeOfBeggsAndBrill(Steam(0.2), 0.1, out volumeFractionL, out Fr, out vm));
         }
 
         [Fact]
@@ -125,6 +136,8 @@ namespace BelneLia.Hydraulics.PipeFlowTests
             // Nlv = vsl (998 / (g 0.072))^0.25 = 0.15332; C = (1 - lambdaL) ln(0.011 lambdaL^-3.768 Nlv^3.539 Fr^-1.614) = 1.7392;
             // HL = 0.924 HL0 (1 + C (sin 18deg - 0.333 sin^3 18deg)) = 0.59304; void = 1 - HL
             Near(0.4069640914, PipeFlow.VoidFractionOfBeggsAndBrill(AirWater(0.2, 0.02), 0.1, 10.0));
+            // a vapour alone fills the pipe
+            Assert.Equal(1.0, PipeFlow.VoidFractionOfBeggsAndBrill(Steam(0.2), 0.1, 10.0));
         }
 
         [Fact]
