@@ -160,12 +160,12 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
 
         }
 
-        #region Дюнс and Roz Correlation
+        #region Duns and Ros Correlation
         /// <summary>
-        /// LGroup1 of Duns-Roz correlation
+        /// LGroup1 of Duns-Ros correlation
         /// </summary>
         /// <param name="pnd">Phase-number, component definition group</param>
-        /// <returns>собственно коэффициент который нужен по методу дюнса и роса </returns>
+        /// <returns>The L1 coefficient of the Duns and Ros method</returns>
         internal double DunsAndRosL1Fun(double pnd)
         {
             double LOW = 30;
@@ -198,7 +198,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         }
 
         /// <summary>
-        /// LGroup2 of Duns-Roz correlation
+        /// LGroup2 of Duns-Ros correlation
         /// </summary>
         /// <param name="pnd">Phase-number, component definition group</param>
         internal double DunsAndRosL2Fun(double pnd)
@@ -230,13 +230,13 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         }
 
         /// <summary>
-        /// LGroup3 of Duns-Roz correlation
+        /// LGroup3 of Duns-Ros correlation
         /// </summary>
         /// <param name="pnle">Phase-numer, LGroup4</param>
         internal double DunsAndRosL3Fun(double pnle)
         {
             double L3_1 = 3;
-            double L3_FEMPTY = -2.69;
+            double L3_XLG0 = -2.69;
             double L3MIN = -0.096;
             double L3MAX = 0.662;
             double L3Log = 0;
@@ -244,7 +244,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             try
             {
                 double xlg = Math.Log10(pnle);
-                L3Log = L3MIN + (L3MAX - L3MIN) * Math.Exp(-L3_1 * (xlg - L3_FEMPTY));
+                L3Log = L3MIN + (L3MAX - L3MIN) * Math.Exp(-L3_1 * (xlg - L3_XLG0));
                 return Math.Pow(10, L3Log);
             }
             catch (Exception e)
@@ -254,7 +254,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         }
 
         /// <summary>
-        /// LGroup4 of Duns-Roz correlation
+        /// LGroup4 of Duns-Ros correlation
         /// </summary>
         /// <param name="pnd">Phase-number, the component difinition grop</param>
         internal double DunsAndRosL4Fun(double pnd)
@@ -264,14 +264,14 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             double cc = -1.79;
             double dd1 = -0.5 * bb / aa;
             double dd2 = 1.61;
-            double L3LOG = 0;
+            double L4Log = 0;
 
             try
             {
                 double xlg = Math.Log10(pnd);
                 xlg = Math.Min(dd2, Math.Max(dd1, xlg));
-                L3LOG = cc + xlg * (bb + xlg * aa);
-                return Math.Pow(10, L3LOG);
+                L4Log = cc + xlg * (bb + xlg * aa);
+                return Math.Pow(10, L4Log);
             }
             catch (Exception e)
             {
