@@ -287,7 +287,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         /// <param name="stream">Flow stream object</param>
         /// <param name="diam">The diameter of pipe</param>
         /// <param name="volumeFractionL">The volume fraction of liquid</param>
-        /// <param name="Fr">Froude number, Fr 水平流动分层流的FROUDE 数</param>
+        /// <param name="Fr">Froude number of the mixture, vm * vm / (g * diam)</param>
         /// <param name="vm">mean velocity </param>
         /// <returns>The flow regime of Beggs and Brill method</returns>
         public static FlowRegimeEnum FlowRegimeOfBeggsAndBrill( IFlowStream stream, double diam, out double volumeFractionL, out double Fr, out double vm )
@@ -379,7 +379,7 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         /// <param name="pattern">The flow pattern</param>
         /// <param name="angle">The inclination angle</param>
         /// <returns>The constant of Beggs and Brill method</returns>
-        internal static double CConstanOfBeggsAndBrill( double volumeFractionL, double Nlv, double Fr, FlowRegimeEnum pattern, double angle )
+        internal static double CConstantOfBeggsAndBrill( double volumeFractionL, double Nlv, double Fr, FlowRegimeEnum pattern, double angle )
         {
             double C_VALUE = 0;
             double gamma = 0.0;
@@ -497,10 +497,10 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
             double L1, L2, L3, L4;
             FlowRegimeEnum pattern;
             IPhase l = null, g = null;
-            double holding = 0.0;
-            double vf = 0.0;
+            double voidFraction = 0.0;
+            double holdupL = 0.0;
 
-            double Fr, voidFrac, vm, Nlv;
+            double Fr, volumeFractionL, vm, Nlv;
 
             try
             {
@@ -509,11 +509,11 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
                 {
                     if (stream.GetPhaseByID(1).PhaseType != PhaseType.LIQUID)
                     {
-                        holding = 1.0;
+                        voidFraction = 1.0;
                     }
                     else
                     {
-                        holding = 0.0;
+                        voidFraction = 0.0;
                     }
                 }
                 else
@@ -523,9 +523,9 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
 
                     Nlv = stream.MassFlowrate.Value * (1.0 - g.MassFraction.Value) / l.Density.Value / (Math.PI * diam * diam / 4.0) * Math.Pow(l.Density.Value / (9.80665 * l.SurfaceTension.Value),0.25);
 
-                    pattern = FlowRegimeOfBeggsAndBrill(stream, diam, out voidFrac, out Fr, out vm);
+                    pattern = FlowRegimeOfBeggsAndBrill(stream, diam, out volumeFractionL, out Fr, out vm);
 
-                    LConstantsOfBeggsAndBrill(voidFrac, out L1, out L2, out L3, out L4);
+                    LConstantsOfBeggsAndBrill(volumeFractionL, out L1, out L2, out L3, out L4);
 
                     double A = (L3 - Fr) / (L3 - L2);
 
@@ -534,13 +534,13 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
 
                         double Ct, Ho, Ct_s, Ho_s;
 
-                        Ct = CConstanOfBeggsAndBrill(voidFrac, Nlv, Fr, FlowRegimeEnum.SEGREGATED, angle);
-                        Ho = HoldupOfBeggsAndBrillForHorizontalPipe(voidFrac, Fr, FlowRegimeEnum.SEGREGATED);
+                        Ct = CConstantOfBeggsAndBrill(volumeFractionL, Nlv, Fr, FlowRegimeEnum.SEGREGATED, angle);
+                        Ho = HoldupOfBeggsAndBrillForHorizontalPipe(volumeFractionL, Fr, FlowRegimeEnum.SEGREGATED);
 
-                        Ct_s = CConstanOfBeggsAndBrill(voidFrac, Nlv, Fr, FlowRegimeEnum.INTERMITTENT, angle);
-                        Ho_s = HoldupOfBeggsAndBrillForHorizontalPipe(voidFrac, Fr, FlowRegimeEnum.INTERMITTENT);
+                        Ct_s = CConstantOfBeggsAndBrill(volumeFractionL, Nlv, Fr, FlowRegimeEnum.INTERMITTENT, angle);
+                        Ho_s = HoldupOfBeggsAndBrillForHorizontalPipe(volumeFractionL, Fr, FlowRegimeEnum.INTERMITTENT);
 
-                        vf = A * Ho * (1.0
+                        holdupL = A * Ho * (1.0
                             + Ct * ( Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)) - 0.333 * Math.Pow(Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)), 3)))
 			                + (1.0 - A) * Ho_s * (1.0
                             + Ct_s * ( Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)) - 0.333 * Math.Pow(Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)), 3)));
@@ -550,30 +550,30 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
                         double Ho;
                         double Ct;
 
-                        Ho = HoldupOfBeggsAndBrillForHorizontalPipe(voidFrac, Fr, pattern);
-                        Ct = CConstanOfBeggsAndBrill(voidFrac, Nlv, Fr, pattern, angle);
+                        Ho = HoldupOfBeggsAndBrillForHorizontalPipe(volumeFractionL, Fr, pattern);
+                        Ct = CConstantOfBeggsAndBrill(volumeFractionL, Nlv, Fr, pattern, angle);
 
-                        vf = Ho * (1.0 + Ct * (Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)) - 0.333 * Math.Pow(Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)), 3)));
+                        holdupL = Ho * (1.0 + Ct * (Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)) - 0.333 * Math.Pow(Math.Sin(HTFSUtility.DegreesToRads(1.8 * angle)), 3)));
                     }
                     
                     if (angle > 0.0)
                     {
-                        vf = vf * 0.924;
+                        holdupL = holdupL * 0.924;
 
-                        if (vf < voidFrac)
-                            vf = voidFrac;
+                        if (holdupL < volumeFractionL)
+                            holdupL = volumeFractionL;
                     }
                     else
                     {
                         if (angle < 0.0)
-                            vf = vf * 0.685;
+                            holdupL = holdupL * 0.685;
 
                     }
 
-                    holding = 1.0 - vf;
+                    voidFraction = 1.0 - holdupL;
                 }
 
-                return holding;
+                return voidFraction;
             }
             catch (Exception e)
             {
