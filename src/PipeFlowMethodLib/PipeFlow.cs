@@ -592,12 +592,12 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         /// <returns>The Presssure gradient of Beggs and Brill method</returns>
         public static double PressreGradientOfBeggsAndBrill( IFlowStream stream, double diam, double angle, double roughness )
         {
-            double holdingl = 0.0;
+            double holdupL = 0.0;
 
             double Fr, volumeFractionL, vm;
 
             IPhase l = null, g = null;
-            double density, densityN, densityG, f, Y, S;
+            double frictionFactor, densityN, densityS, f, Y, S;
             double gasSuper;
             double mixv;
 
@@ -606,8 +606,8 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
 
                 FlowRegimeOfBeggsAndBrill(stream, diam, out volumeFractionL, out Fr, out vm);
 
-                holdingl = 1.0 - VoidFractionOfBeggsAndBrill(stream, diam, angle);
-                Y = volumeFractionL / (holdingl * holdingl);
+                holdupL = 1.0 - VoidFractionOfBeggsAndBrill(stream, diam, angle);
+                Y = volumeFractionL / (holdupL * holdupL);
 
                 if (Y == 1.0)
                 {
@@ -629,16 +629,16 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
                 g = stream.GetPhaseByType(PhaseType.GAS);
 
                 densityN = l.Density.Value * volumeFractionL + g.Density.Value * (1.0 - volumeFractionL);
-                densityG = l.Density.Value * holdingl + g.Density.Value * (1.0 - holdingl);
+                densityS = l.Density.Value * holdupL + g.Density.Value * (1.0 - holdupL);
 
                 double nm = l.Viscosity.Value * volumeFractionL + g.Viscosity.Value * ( 1.0 - volumeFractionL );
 
-                density = FrictionFactorOfMoody( densityN * vm * diam / nm, roughness / diam ) * f;
+                frictionFactor = FrictionFactorOfMoody( densityN * vm * diam / nm, roughness / diam ) * f;
 
                 gasSuper = stream.MassFlowrate.Value * g.MassFraction.Value / ( g.Density.Value * 0.25 * Math.PI * diam * diam );
                 mixv = vm * gasSuper * densityN / l.Pressure.Value ;
 
-                return -( 2.0 * density * densityN * vm * vm / diam + densityG * 9.80665 * Math.Sin( HTFSUtility.DegreesToRads(angle) ) ) / (1 - mixv);
+                return -( 2.0 * frictionFactor * densityN * vm * vm / diam + densityS * 9.80665 * Math.Sin( HTFSUtility.DegreesToRads(angle) ) ) / (1 - mixv);
 
             }
             catch (Exception e)
