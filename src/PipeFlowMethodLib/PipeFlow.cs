@@ -662,17 +662,17 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         {
             IPhase g = null;
 
-            double vm = 0;
+            double massFlux = 0;
             double fi = 0;
 
             try
             {
                 g = stream.GetPhaseByID( 1);
-                vm = stream.MassFlowrate.Value / HTFSUtility.FlowArea(diam);
+                massFlux = stream.MassFlowrate.Value / HTFSUtility.FlowArea(diam);
 
-                fi = FrictionfactorOfChurchill( SinglePhaseFlow.ReynoldsNumber( vm, diam, g.Viscosity.Value), roughness / diam );
+                fi = FrictionfactorOfChurchill( SinglePhaseFlow.ReynoldsNumber( massFlux, diam, g.Viscosity.Value), roughness / diam );
 
-                return -(2.0 * fi * vm * vm / (g.Density.Value * diam) + g.Density.Value * 9.80665 * Math.Sin(HTFSUtility.DegreesToRads(angle)));
+                return -(2.0 * fi * massFlux * massFlux / (g.Density.Value * diam) + g.Density.Value * 9.80665 * Math.Sin(HTFSUtility.DegreesToRads(angle)));
             }
             catch (Exception e)
             {
@@ -690,20 +690,20 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
         public static double FrictionPressureGradientOfSinglePhaseFlow( IFlowStream stream, double diam, double roughness )
         {
             IPhase g = null;
-            double vm = 0;
+            double massFlux = 0;
             double fi = 0;
 
             try
             {
                 g = stream.GetPhaseByID( 1 );
-                vm = stream.MassFlowrate.Value / HTFSUtility.FlowArea( diam );
+                massFlux = stream.MassFlowrate.Value / HTFSUtility.FlowArea( diam );
 
-                double Re = SinglePhaseFlow.ReynoldsNumber( vm, diam, g.Viscosity.Value );
+                double Re = SinglePhaseFlow.ReynoldsNumber( massFlux, diam, g.Viscosity.Value );
                 fi = FrictionfactorOfChurchill( Re, roughness / diam );
 
                 fi = FrictionFactorOfMoody( Re, roughness / diam );
 
-                return -(2.0 * fi * vm * vm / (g.Density.Value * diam));
+                return -(2.0 * fi * massFlux * massFlux / (g.Density.Value * diam));
             }
             catch (Exception e)
             {
