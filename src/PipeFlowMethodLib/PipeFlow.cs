@@ -798,26 +798,26 @@ namespace BelneLia.Hydraulics.PipeFlowMethodLib
                          surfaceTension;
 
             // calculate the Liquid Phase Viscosity Number
-            double voe = Math.Sqrt(9.80665 * liquidDensity * (liquidDensity - gasDensity)
+            double viscosityNumber = Math.Sqrt(9.80665 * liquidDensity * (liquidDensity - gasDensity)
                          * diameter * diameter * diameter)/ viscosity;
 
             // calculate the K
             double k=1.0;
-            if (voe <= 18)
+            if (viscosityNumber <= 18)
             {
                 k = 25;
             }
-            else if (voe > 18 && voe < 250)
+            else if (viscosityNumber > 18 && viscosityNumber < 250)
             {
-                k = 69.0 / Math.Pow(voe, 0.35);
+                k = 69.0 / Math.Pow(viscosityNumber, 0.35);
             }
-            else if (voe >= 250)
+            else if (viscosityNumber >= 250)
             {
                 k = 10.0;
             }
 
             // bubble velocity
-            bubbleVelocity = 0.345 * ( 1 - Math.Exp(-0.029 * voe)) * ( 1 - Math.Exp((3.37 - bo) / k)) * Math.Sqrt(9.80665
+            bubbleVelocity = 0.345 * ( 1 - Math.Exp(-0.029 * viscosityNumber)) * ( 1 - Math.Exp((3.37 - bo) / k)) * Math.Sqrt(9.80665
                              * diameter * (liquidDensity - gasDensity) / liquidDensity);
 
             return bubbleVelocity;
